@@ -18,6 +18,7 @@ public class ArrowAnimation : MonoBehaviour
     void Start()
     {
         _accumTime = 0.0f;
+        _timeAtLastFrame = Time.realtimeSinceStartup;
         _currState = animation["ArrowAnimation"];
         _currState.normalizedTime = 0.0f;
     }

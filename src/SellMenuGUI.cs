@@ -40,7 +40,7 @@ public class SellMenuGUI : MonoBehaviour {
 		}
 		
 		// check for GUI events
-        if (Input.GetMouseButtonUp(0) && LevelGUI.guiStatus == LevelGUI.GUIStatus.NONE) {
+        if (Input.GetMouseButtonUp(0) && LevelGUI.guiStatus == LevelGUI.LevelGUIStatus.LEVEL_RUNNING) {
             Ray guiClickRay = guiCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit guiRaycastHit;
             // The mask 1 << 10 makes the ray hit only colliders on layer 10, so colliders on other

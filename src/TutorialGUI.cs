@@ -302,6 +302,7 @@ damage.
 	public void Show(int idx) 
 	{
 		SceneManager.Instance.SetUnitsAudioVolume(0f);
+		LevelGUI.guiStatus = LevelGUI.LevelGUIStatus.LEVEL_TUTORIAL;
 		
 		Init(idx);
 	}
