@@ -82,8 +82,8 @@ public static class Scenes
 		sceneManager.levelCamera = Make("LevelCamera", null, 0f, 0f).AddComponent<Camera>();
 		sceneManager.levelCamera.transform.localPosition = new Vector3(0f, 0f, -100f);
 		sceneManager.sellMenuGUI = BuildSellMenu(guiCamera);
-		TurretPlace(-200f, 0f, WeaponUtils.WeaponType.HEAVY_GUN, new int[] { 100, 200 }, new int[] { 40, 90, 190 });
-		TurretPlace(200f, 100f, WeaponUtils.WeaponType.CANNON, new int[] { 250 }, new int[] { 100, 220 });
+		BuildTurret(-200f, 0f, WeaponUtils.WeaponType.HEAVY_GUN, new int[] { 100, 200 }, new int[] { 40, 90, 190 });
+		BuildTurret(200f, 100f, WeaponUtils.WeaponType.CANNON, new int[] { 250 }, new int[] { 100, 220 });
 
 		sceneManager.units = Make("Units", null, 0f, -300f);
 		GameObject tank = Make("Tank", sceneManager.units.transform, 0f, 0f);
@@ -99,7 +99,7 @@ public static class Scenes
 		BuildTutorial(guiCamera, levelGUI);
 	}
 
-	static void TurretPlace(float x, float y, WeaponUtils.WeaponType type, int[] upgradeCosts, int[] sellCosts)
+	static void BuildTurret(float x, float y, WeaponUtils.WeaponType type, int[] upgradeCosts, int[] sellCosts)
 	{
 		GameObject place = Make("TurretPlace", null, x, y);
 		place.AddComponent<BoxCollider>().size = new Vector3(64f, 64f, 64f);
@@ -120,6 +120,7 @@ public static class Scenes
 		menu.turretInfo = Part<GUITurretInfo>("TurretInfo", root.transform, 0f);
 		menu.buttonSell = Part<GUIButtonSell>("ButtonSell", root.transform, 300f);
 		menu.buttonTurretView = Button("ButtonTurretView", root.transform, 0f, -200f);
+		menu.buttonTurretView.AddComponent<GUISelectable>();
 		menu.upgradeCostText = Make("UpgradeCost", menu.buttonUpgrade.transform, 0f, 0f).AddComponent<TextMesh>();
 		menu.sellCostText = Make("SellCost", menu.buttonSell.transform, 0f, 0f).AddComponent<TextMesh>();
 		menu.levelText = Make("TurretLevel", menu.turretInfo.transform, 0f, 0f).AddComponent<TextMesh>();
@@ -147,7 +148,6 @@ public static class Scenes
 		button.layer = 10;
 		button.AddComponent<BoxCollider>().size = new Vector3(120f, 40f, 10f);
 		button.AddComponent<MeshRenderer>();
-		button.AddComponent<GUISelectable>();
 		return button;
 	}
 
@@ -159,6 +159,8 @@ public static class Scenes
 		tutorial.levelGUI = levelGUI;
 		tutorial.continueText = Button("ContinueText", root.transform, 300f, -350f);
 		tutorial.skipText = Button("SkipText", root.transform, -300f, -350f);
+		tutorial.continueText.AddComponent<GUISelectable>();
+		tutorial.skipText.AddComponent<GUISelectable>();
 		tutorial.backGround = Make("BackGround", root.transform, 0f, 0f);
 		tutorial.backGround.AddComponent<ScreenQuadCentered>();
 		tutorial.text = Make("TutorialText", root.transform, 0f, 100f).AddComponent<TextMesh>();

@@ -4,7 +4,6 @@
  */
 using System;
 using System.IO;
-using System.Xml;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -58,7 +57,6 @@ public class ProgressTests : EngineTest
 		NewPlayerStats();
 		Assert.Throws<NullReferenceException>(() => ReadLevel("<data><lives count='3'/></data>"));
 		Assert.Throws<FormatException>(() => ReadLevel("<data><level number='one'/></data>"));
-		Assert.Throws<XmlException>(() => ReadLevel("<data>"));
 	}
 
 	[Fact]

@@ -127,7 +127,7 @@ namespace UnityEngine
 		static bool IsRunning(MonoBehaviour behaviour)
 		{
 			GameObject gameObject = behaviour.gameObject;
-			return gameObject.active && !gameObject.destroyed && gameObject.components.Contains(behaviour);
+			return gameObject.active && !gameObject.destroyed;
 		}
 
 		/// <summary>Destroys every object that DontDestroyOnLoad did not keep, then builds the scene through the host's loader.</summary>

@@ -20,17 +20,10 @@ namespace UnityEngine
 			return instanceID;
 		}
 
+		/// <summary>Destroys a game object with its children.</summary>
 		public static void Destroy(Object obj)
 		{
-			GameObject gameObject = obj as GameObject;
-			if (gameObject != null)
-			{
-				Engine.Remove(gameObject);
-			}
-			else
-			{
-				((Component)obj).gameObject.components.Remove((Component)obj);
-			}
+			Engine.Remove((GameObject)obj);
 		}
 
 		/// <summary>The first component of that type in the world, on an active object or not.</summary>
