@@ -66,9 +66,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None,
-		Escape,
-		Space,
-		Return
+		Escape
 	}
 
 	/// <summary>The host sets the pointer, the left button and a released key for the next frame.</summary>
