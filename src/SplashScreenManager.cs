@@ -166,6 +166,7 @@ public class SplashScreenManager : MonoBehaviour
 	{
 		// This cancels a pending reverse fade, for example when Escape skips during the hold.
 		StopAllCoroutines();
+		animationDelayed = false;
 		animationStarted = false;
 		splashScreens[currentSplashindex].gameObject.active = false;
 		currentSplashindex++;
