@@ -1,7 +1,7 @@
 /*
  * One sliding part of the turret menu, moved by its own Animation clip as the splashes fade: Show
  * plays the clip forward, Hide plays it backward from its end, and Dock stops it back at its start.
- * IsAnimting is true while the clip plays.
+ * IsAnimating is true while the clip plays.
  */
 using UnityEngine;
 
@@ -9,7 +9,7 @@ public class GUIMenuPart : MonoBehaviour
 {
 	public string clipName = "Slide";
 	
-	public bool IsAnimting {
+	public bool IsAnimating {
 		get { return animation.isPlaying; }
 	}
 	

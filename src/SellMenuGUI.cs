@@ -110,9 +110,9 @@ public class SellMenuGUI : MonoBehaviour {
 	
 	private void CheckAnimation() {
 		isAnimating = 
-			buttonUpgrade.GetComponent<GUIButtonUpgrade>().IsAnimting ||
-			turretInfo.GetComponent<GUITurretInfo>().IsAnimting ||
-			buttonSell.GetComponent<GUIButtonSell>().IsAnimting;
+			buttonUpgrade.GetComponent<GUIButtonUpgrade>().IsAnimating ||
+			turretInfo.GetComponent<GUITurretInfo>().IsAnimating ||
+			buttonSell.GetComponent<GUIButtonSell>().IsAnimating;
 	}
 	
 	private void UpdateInfo() {	
