@@ -1,5 +1,5 @@
 /*
- * Plays a fixed sequence of splash screens, then a movie, then loads levelName. currentSplashindex
+ * Plays a fixed sequence of splash screens, then a movie, then loads levelName. currentSplashIndex
  * walks upward from -1. Indices below videoIndex fade in, hold for half a second and fade out.
  * Index videoIndex runs a SplashScreenMovie until its movie stops, and videoIndex+1 loads the
  * level. Update polls the current entry every frame, and StopAnimation, also triggered by Escape,
@@ -30,7 +30,7 @@ public class SplashScreenManager : MonoBehaviour
 	int fullScreen = -1;
 	int targetWidth = -1;
 	int targetHeight = -1;
-	int currentSplashindex = -1;
+	int currentSplashIndex = -1;
 	
 	void Awake() 
 	{
@@ -65,7 +65,7 @@ public class SplashScreenManager : MonoBehaviour
 		// readyFlag lets Update start polling, and the index moves from -1 to 0 for the first
 		// splash.
 		readyFlag = true;
-		currentSplashindex++;
+		currentSplashIndex++;
 		
 		StartAnimation();
 	}
@@ -108,32 +108,32 @@ public class SplashScreenManager : MonoBehaviour
 		// for example once the index is past the movie, so the index keeps advancing.
 		if(!animationStarted) 
 		{
-			currentSplashindex++;
+			currentSplashIndex++;
 			StartAnimation();
 			return;
 		}
 		
-		if(currentSplashindex < videoIndex) 
+		if(currentSplashIndex < videoIndex) 
 		{
 			// When the fade-in has finished, the reverse is scheduled after a 0.5 s hold;
 			// animationDelayed stops another coroutine from starting on every frame of that hold.
-			if(splashScreens[currentSplashindex].animation.isPlaying == false && splashScreens[currentSplashindex].animation["Splash_Fade_In"].speed > 0 && animationDelayed == false) 
+			if(splashScreens[currentSplashIndex].animation.isPlaying == false && splashScreens[currentSplashIndex].animation["Splash_Fade_In"].speed > 0 && animationDelayed == false) 
 			{
 				StartCoroutine(ReverseFadeIn(0.5f));
 			}
 			
 			// When the reverse has finished, this splash is hidden and the sequence moves on.
-			if(splashScreens[currentSplashindex].animation.isPlaying == false && splashScreens[currentSplashindex].animation["Splash_Fade_In"].speed < 0 && animationDelayed == false) 
+			if(splashScreens[currentSplashIndex].animation.isPlaying == false && splashScreens[currentSplashIndex].animation["Splash_Fade_In"].speed < 0 && animationDelayed == false) 
 			{	
 				StopAnimation();
 			}
 		}
 		
-		if(currentSplashindex == videoIndex) 
+		if(currentSplashIndex == videoIndex) 
 		{
 			// Run assigned the MovieTexture to this GUITexture, so the cast holds, and the entry
 			// ends once the movie stops playing.
-			if(((MovieTexture)splashScreens[currentSplashindex].texture).isPlaying == false) 
+			if(((MovieTexture)splashScreens[currentSplashIndex].texture).isPlaying == false) 
 			{
 				StopAnimation();
 			}
@@ -142,21 +142,21 @@ public class SplashScreenManager : MonoBehaviour
 	
 	void StartAnimation() 
 	{
-		if(currentSplashindex < videoIndex) //Animation
+		if(currentSplashIndex < videoIndex) //Animation
 		{
-			splashScreens[currentSplashindex].gameObject.active = true;
-			splashScreens[currentSplashindex].animation["Splash_Fade_In"].speed = fadeSpeed;
-			splashScreens[currentSplashindex].animation.Play();
+			splashScreens[currentSplashIndex].gameObject.active = true;
+			splashScreens[currentSplashIndex].animation["Splash_Fade_In"].speed = fadeSpeed;
+			splashScreens[currentSplashIndex].animation.Play();
 			animationStarted = true;
 		}
 		
-		if(currentSplashindex == videoIndex) //Movie
+		if(currentSplashIndex == videoIndex) //Movie
 		{
-			splashScreens[currentSplashindex].gameObject.GetComponent<SplashScreenMovie>().Run();
+			splashScreens[currentSplashIndex].gameObject.GetComponent<SplashScreenMovie>().Run();
 			animationStarted = true;
 		}
 		
-		if(currentSplashindex == (videoIndex+1))
+		if(currentSplashIndex == (videoIndex+1))
 		{
 			Application.LoadLevel(levelName);
 		}
@@ -168,8 +168,8 @@ public class SplashScreenManager : MonoBehaviour
 		StopAllCoroutines();
 		animationDelayed = false;
 		animationStarted = false;
-		splashScreens[currentSplashindex].gameObject.active = false;
-		currentSplashindex++;
+		splashScreens[currentSplashIndex].gameObject.active = false;
+		currentSplashIndex++;
 		StartAnimation();
 	}
 	
@@ -177,9 +177,9 @@ public class SplashScreenManager : MonoBehaviour
 	{
 		animationDelayed = true;
 		yield return new WaitForSeconds(delay);
-		splashScreens[currentSplashindex].animation["Splash_Fade_In"].speed = -fadeSpeed;
-		splashScreens[currentSplashindex].animation["Splash_Fade_In"].time = splashScreens[currentSplashindex].animation["Splash_Fade_In"].length;
-		splashScreens[currentSplashindex].animation.Play();
+		splashScreens[currentSplashIndex].animation["Splash_Fade_In"].speed = -fadeSpeed;
+		splashScreens[currentSplashIndex].animation["Splash_Fade_In"].time = splashScreens[currentSplashIndex].animation["Splash_Fade_In"].length;
+		splashScreens[currentSplashIndex].animation.Play();
 		animationDelayed = false;
 	}
 	
@@ -195,7 +195,7 @@ public class SplashScreenManager : MonoBehaviour
 				drawAlertGUI = false;
 				Screen.showCursor = false;
 				readyFlag = true;
-				currentSplashindex++;
+				currentSplashIndex++;
 				
 				StartAnimation();
 			}
