@@ -9,9 +9,9 @@ public class SmokeParticlesScene : MonoBehaviour
 {
 	void Start() 
 	{
-		float oldPopulation = UnityEngine.Random.Range(5f,10f);
-		particleEmitter.minEnergy = oldPopulation;
-		particleEmitter.maxEnergy = oldPopulation;
+		float energy = UnityEngine.Random.Range(5f,10f);
+		particleEmitter.minEnergy = energy;
+		particleEmitter.maxEnergy = energy;
 		
 		for(int i = 0; i < particleEmitter.maxEnergy;i++)
 		{
