@@ -34,9 +34,9 @@ public class PlayerStats : MonoBehaviour {
     // -2 - level unavailable
     // -1 - level available, but not played
     // 0-3 - number of stars
-    private int[] levelMods;
+    private int[] levelModes;
     /// <summary>
-    /// levelStats and levelExpertStats use the -2, -1 and 0-3 values above, while levelMods holds
+    /// levelStats and levelExpertStats use the -2, -1 and 0-3 values above, while levelModes holds
     /// the mode from the last victory and is 1 by default.
     /// </summary>
     private int[] levelStats;
@@ -98,7 +98,7 @@ public class PlayerStats : MonoBehaviour {
     /// </summary>
     public LevelStats GetLevelStats(int idx) {
         LevelStats stats = new LevelStats();
-        stats.mode = levelMods[idx];
+        stats.mode = levelModes[idx];
         stats.stats = levelStats[idx];
         stats.expStats = levelExpertStats[idx];
         stats.lives = levelLives[idx];
@@ -181,31 +181,31 @@ public class PlayerStats : MonoBehaviour {
         sound = PlayerPrefs.GetFloat("PW_SOUND", 1.0f);
         music = PlayerPrefs.GetFloat("PW_MUSIC", 1.0f);
 
-        string sparamSt = PlayerPrefs.GetString("PW_LEVEL_EXP_STATS");
-        if (sparamSt == string.Empty) {
+        string levelExpStatsSt = PlayerPrefs.GetString("PW_LEVEL_EXP_STATS");
+        if (levelExpStatsSt == string.Empty) {
             for (int i = 1; i < NUMBER_OF_LEVELS; i++) {
-                sparamSt += ",-2";
+                levelExpStatsSt += ",-2";
             }
-            sparamSt = "-1" + sparamSt;
+            levelExpStatsSt = "-1" + levelExpStatsSt;
         }
-        tokens = sparamSt.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+        tokens = levelExpStatsSt.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
         levelExpertStats = new int[tokens.Length];
         for (int i = 0; i < levelExpertStats.Length; i++) {
             levelExpertStats[i] = System.Convert.ToInt32(tokens[i]);
         }
 
         // By default every level's mode is 1, and both lives strings default to all 0.
-        string parStringModes = PlayerPrefs.GetString("PW_LEVEL_MODS");
-        if (parStringModes == string.Empty) {
+        string levelModesSt = PlayerPrefs.GetString("PW_LEVEL_MODS");
+        if (levelModesSt == string.Empty) {
             for (int i = 1; i < NUMBER_OF_LEVELS; i++) {
-                parStringModes += ",1";
+                levelModesSt += ",1";
             }
-            parStringModes = "1" + parStringModes;
+            levelModesSt = "1" + levelModesSt;
         }
-        tokens = parStringModes.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
-        levelMods = new int[tokens.Length];
-        for (int i = 0; i < levelMods.Length; i++) {
-            levelMods[i] = System.Convert.ToInt32(tokens[i]);
+        tokens = levelModesSt.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+        levelModes = new int[tokens.Length];
+        for (int i = 0; i < levelModes.Length; i++) {
+            levelModes[i] = System.Convert.ToInt32(tokens[i]);
         }
 
         string levelLivesStr = PlayerPrefs.GetString("PW_LEVEL_LIVES");
@@ -247,7 +247,7 @@ public class PlayerStats : MonoBehaviour {
         if (version == 0) {
             for (int i = 0; i < levelStats.Length; i++) {
                 if (levelStats[i] > -1) {
-                    levelMods[i] = 10;
+                    levelModes[i] = 10;
                     levelExpertStats[i] = levelStats[i];
                     levelLives[i] = levelStats[i] * 34;
                     levelExpertLives[i] = levelStats[i] * 34;
@@ -296,10 +296,10 @@ public class PlayerStats : MonoBehaviour {
         PlayerPrefs.SetString("PW_LEVEL_EXP_STATS", levelExpStatsSt);
 
         string levelModesSt = string.Empty;
-        for (int i = 1; i < levelMods.Length && i < NUMBER_OF_LEVELS; i++) {
-            levelModesSt += "," + levelMods[i].ToString();
+        for (int i = 1; i < levelModes.Length && i < NUMBER_OF_LEVELS; i++) {
+            levelModesSt += "," + levelModes[i].ToString();
         }
-        levelModesSt = levelMods[0].ToString() + levelModesSt;
+        levelModesSt = levelModes[0].ToString() + levelModesSt;
         PlayerPrefs.SetString("PW_LEVEL_MODS", levelModesSt);
 
         string levelLivesStr = string.Empty;
@@ -330,8 +330,8 @@ public class PlayerStats : MonoBehaviour {
             levelExpertStats[i] = -2;
 		}
         levelExpertStats[0] = -1;
-        for (int i = 0; i < levelMods.Length; i++) {
-            levelMods[i] = 1;
+        for (int i = 0; i < levelModes.Length; i++) {
+            levelModes[i] = 1;
         }
         for (int i = 0; i < levelLives.Length; i++) {
             levelLives[i] = 0;
@@ -360,7 +360,7 @@ public class PlayerStats : MonoBehaviour {
 				levelStats[level] = -1;
                 levelExpertStats[level] = -1;
 			}
-            levelMods[level - 1] = mode;
+            levelModes[level - 1] = mode;
             levelLives[level - 1] = lives;
 		} else {
 			if (levelExpertStats[level-1] < stars) {
@@ -370,7 +370,7 @@ public class PlayerStats : MonoBehaviour {
 				levelStats[level] = -1;
                 levelExpertStats[level] = -1;
 			}
-            levelMods[level - 1] = mode;
+            levelModes[level - 1] = mode;
             levelExpertLives[level - 1] = lives;
 		}
 		
