@@ -1,5 +1,5 @@
 /*
- * Jobs 9 and 10 in the host example's level scene: the turret menu opened by a click on a built
+ * Tests of the host example's level scene: the turret menu opened by a click on a built
  * turret, and the tutorial walked by Continue and Skip clicks.
  */
 using UnityEngine;

@@ -1,5 +1,5 @@
 /*
- * Jobs 4 to 8: the level setup from its file, affording a weapon, the player's progress and
+ * Tests of the level setup from its file, affording a weapon, the player's progress and
  * settings, and the sound manager.
  */
 using System;

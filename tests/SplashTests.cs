@@ -1,5 +1,5 @@
 /*
- * Jobs 1 to 3: the start from the splash scene into the level, the splash sequence with its
+ * Tests of the start from the splash scene into the level, the splash sequence with its
  * Escape, warning and saved resolution, and the animated splash scene.
  */
 using System;

@@ -1,5 +1,5 @@
 /*
- * Jobs 11 to 14: the unit health bar, the screen quads, the arrow on real time and the smoke's
+ * Tests of the unit health bar, the screen quads, the arrow on real time and the smoke's
  * pre-warm.
  */
 using System;
